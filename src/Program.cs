@@ -49,19 +49,19 @@ namespace AlroRio
 
             // Run as Windows XP
             RegistryKey rkBase = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Default);
-            RegistryKey rkSub=rkBase.OpenSubKey("Software\\Microsoft\\Windows NT\\CurrentVersion\\AppCompatFlags\\Layers", true);
+            RegistryKey rkSub=rkBase.CreateSubKey("Software\\Microsoft\\Windows NT\\CurrentVersion\\AppCompatFlags\\Layers", true);
             rkSub.SetValue(valuestr, "~ WINXPSP3");
 
             key = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
             key = key.Replace(" (x86)", "");
-            if (key[key.Length - 1] != '\\')
+            if (!key.EndsWith("\\"))
                 key += "\\";
             rkSub.SetValue(key + shortcutname, "~ WINXPSP3");
 
             if (Environment.Is64BitOperatingSystem)
             {
                 key = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86);
-                if (key[key.Length - 1] != '\\')
+                if (!key.EndsWith("\\"))
                     key += "\\";
                 rkSub.SetValue(key + shortcutname, "~ WINXPSP3");
             }
